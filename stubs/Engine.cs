@@ -46,7 +46,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Carries out a pending Application.LoadLevel: the old scene's objects go, but for those
-        /// kept by DontDestroyOnLoad, the new layout is built, then its active objects get Awake.
+        /// kept by DontDestroyOnLoad, the new layout is built, then its active objects get Awake
+        /// and Start.
         /// </summary>
         public static void Flush()
         {
@@ -65,6 +66,7 @@ namespace UnityEngine
                 {
                     Awaken(o);
                 }
+                StartPending();
             }
         }
 
@@ -76,14 +78,7 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (Component c in Live())
-            {
-                if (!c.started && IsLive(c))
-                {
-                    c.started = true;
-                    Call(c, "Start");
-                }
-            }
+            StartPending();
             foreach (Component c in Live())
             {
                 if (c.started && IsLive(c)) Call(c, "Update");
@@ -115,6 +110,18 @@ namespace UnityEngine
         {
             Send(a, "OnTriggerEnter", new Collider { gameObject = b });
             Send(b, "OnTriggerEnter", new Collider { gameObject = a });
+        }
+
+        static void StartPending()
+        {
+            foreach (Component c in Live())
+            {
+                if (!c.started && IsLive(c))
+                {
+                    c.started = true;
+                    Call(c, "Start");
+                }
+            }
         }
 
         internal static GameObject Spawn(GameObject original, Vector3 position, Quaternion rotation)
