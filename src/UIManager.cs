@@ -114,7 +114,7 @@ public class UIManager : MonoBehaviour {
         if (Application.loadedLevel == 1)
         {
             LoadCarsColor();
-            setInformation(0);
+            setInformation(currentCar);
         }
 	}
 
