@@ -132,12 +132,14 @@ public static class Scenes
 
     static void HowToPlay()
     {
+        GameObject controller = Make("gameController");
+        // The truck prefab sits under a hidden holder, so that only the copy that Start spawns runs.
         GameObject prefab = Make("truck", Make("prefabs", active: false), new Tags().player);
         prefab.AddComponent<CarUserControl>();
         Make("focus", prefab, position: new Vector3(0, 1, 2));
         GameObject camera = Make("camera");
         Add<FollowCamera>(camera, ("offset", new Vector3(0, 3, -8)));
-        Add<GameController>(Make("gameController"), ("m_CarList", new[] { prefab }),
+        Add<GameController>(controller, ("m_CarList", new[] { prefab }),
             ("m_StartPosition", Make("startPosition", position: new Vector3(0, 0, 5)).transform),
             ("m_FollowCamera", camera.GetComponent<FollowCamera>()));
         Make("canvas").AddComponent<UIManager>();

@@ -54,6 +54,11 @@ namespace UnityEngine
             while (pending is int index)
             {
                 pending = null;
+                if (!scenes.TryGetValue(index, out Action build))
+                {
+                    Console.WriteLine("Level " + index + " is not in the build; nothing loads.");
+                    continue;
+                }
                 foreach (GameObject o in objects.Where(o => !Kept(o)).ToList())
                 {
                     o.destroyed = true;
@@ -61,7 +66,7 @@ namespace UnityEngine
                     objects.Remove(o);
                 }
                 Application.loadedLevel = index;
-                Quietly(scenes[index]);
+                Quietly(build);
                 foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList())
                 {
                     Awaken(o);

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -51,38 +52,28 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void NextBringsEachCarToTheViewPointAndStopsAtTheLast()
+    public void NextAndPreviousBringEachCarToTheViewPointAndStopAtTheEnds()
     {
         Load(1);
-        for (int i = 1; i <= 4; i++)
+        Browse(Canvas.btnNextCar, new[] { 1, 2, 3, 3 }, -1);
+        PlayerPrefs.SetInt(Data.tag_selectedCar, 3);
+        Load(1);
+        Browse(Canvas.btnPreviousCar, new[] { 2, 1, 0, 0 }, 1);
+    }
+
+    static void Browse(Action button, int[] cars, int slidOut)
+    {
+        foreach (int car in cars)
         {
-            Canvas.btnNextCar();
+            button();
             Frames(0.7f);
-            int car = i > 3 ? 3 : i;
             Assert.Equal(Find("viewPoint").transform.position, Find("car" + car).transform.position);
-            Assert.False(Shown("car" + (car - 1)));
+            Assert.False(Shown("car" + (car + slidOut)));
             Assert.Equal(Data.mSpeedListLimit[car] / Data.mMaxValue[0], Fill("proSpeedCentral"));
             Assert.Equal(Data.mBrakingList[car] / Data.mMaxValue[2], Fill("proBraking"));
             Assert.Equal(Data.mHandlingList[car].ToString(), TextOf("txtHandling"));
         }
-        Assert.Equal(3, UIManager.currentCar);
-    }
-
-    [Fact]
-    public void PreviousBringsEachCarToTheViewPointAndStopsAtTheFirst()
-    {
-        PlayerPrefs.SetInt(Data.tag_selectedCar, 3);
-        Load(1);
-        for (int i = 2; i >= -1; i--)
-        {
-            Canvas.btnPreviousCar();
-            Frames(0.7f);
-            int car = i < 0 ? 0 : i;
-            Assert.Equal(Find("viewPoint").transform.position, Find("car" + car).transform.position);
-            Assert.False(Shown("car" + (car + 1)));
-            Assert.Equal(Data.mSpeedList[car].ToString(), TextOf("txtSpeed"));
-        }
-        Assert.Equal(0, UIManager.currentCar);
+        Assert.Equal(cars[3], UIManager.currentCar);
     }
 
     [Fact]
