@@ -13,7 +13,8 @@ namespace UnityEngine.UI
     }
 }
 
-// UnityEngine.SceneManagement is only imported by UIManager; nothing in it is called.
+// UnityEngine.SceneManagement is only imported by UIManager and nothing in it is called; the empty
+// internal class makes the namespace exist in the built library.
 namespace UnityEngine.SceneManagement
 {
     static class SceneManager { }
