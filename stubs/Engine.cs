@@ -30,7 +30,7 @@ namespace UnityEngine
         /// </summary>
         public static IEnumerable<GameObject> Objects
         {
-            get { return objects.Where(o => !o.destroyed && o.activeInHierarchy).ToList(); }
+            get { return objects.Where(o => o.activeInHierarchy).ToList(); }
         }
 
         public static void AddScene(int index, Action build)
@@ -84,18 +84,12 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             StartPending();
-            foreach (Component c in Live())
-            {
-                if (c.started && IsLive(c)) Call(c, "Update");
-            }
+            CallStarted("Update");
             foreach (Routine r in routines.Where(r => r.wake <= Time.time).ToList())
             {
                 Resume(r);
             }
-            foreach (Component c in Live())
-            {
-                if (c.started && IsLive(c)) Call(c, "LateUpdate");
-            }
+            CallStarted("LateUpdate");
             Flush();
         }
 
@@ -126,6 +120,14 @@ namespace UnityEngine
                     c.started = true;
                     Call(c, "Start");
                 }
+            }
+        }
+
+        static void CallStarted(string callback)
+        {
+            foreach (Component c in Live())
+            {
+                if (c.started && IsLive(c)) Call(c, callback);
             }
         }
 
