@@ -56,7 +56,7 @@ static void Tap(string name, string method)
     Engine.Flush();
 }
 
-// Real time at about 60 frames a second: UIManager's car slide compares the wall clock.
+// Real time at about 60 frames a second.
 static void Wait(float seconds)
 {
     Stopwatch clock = Stopwatch.StartNew();

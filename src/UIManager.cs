@@ -184,15 +184,14 @@ public class UIManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears condition only if, 2 seconds later, the wall-clock second equals mTime + 2 wrapped at
-    /// 60. A press at second 58 clears when the clock reads 0.
+    /// Clears condition once 2 seconds have passed since the last car button press (mTime).
     /// </summary>
     IEnumerator sleep()
     {
         StartCoroutine(sleep2(currentCar));
         yield return new WaitForSeconds(2f);
 
-        if (System.DateTime.Now.Second == (mTime + 2) % 60)
+        if (Time.time >= mTime + 2)
         {
             condition = false;
         }
@@ -294,7 +293,7 @@ public class UIManager : MonoBehaviour {
             LoadColor(currentCar);
             condition = true;
             isNext = true;
-            mTime = System.DateTime.Now.Second;
+            mTime = Time.time;
             setInformation(currentCar);
         }        
     }
@@ -311,7 +310,7 @@ public class UIManager : MonoBehaviour {
             LoadColor(currentCar);
             condition = true;
             isNext = false;
-            mTime = System.DateTime.Now.Second;
+            mTime = Time.time;
             setInformation(currentCar);
         }
         

@@ -333,6 +333,6 @@ namespace UnityEngine
         /// <summary>
         /// Scaled seconds since the start, which WaitForSeconds counts in.
         /// </summary>
-        internal static float time;
+        public static float time { get; internal set; }
     }
 }

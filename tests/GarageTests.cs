@@ -55,7 +55,13 @@ public class GarageTests : GameTest
     public void NextAndPreviousBringEachCarToTheViewPointAndStopAtTheEnds()
     {
         Load(1);
+        GameObject car2 = Canvas.carArray[2];
         Browse(Canvas.btnNextCar, new[] { 1, 2, 3, 3 }, -1);
+        // The slide stops 2 seconds after the last press that moved a car, 1.4 seconds ago.
+        Frames(1);
+        Vector3 slidOut = car2.transform.position;
+        Frames(1);
+        Assert.Equal(slidOut, car2.transform.position);
         PlayerPrefs.SetInt(Data.tag_selectedCar, 3);
         Load(1);
         Browse(Canvas.btnPreviousCar, new[] { 2, 1, 0, 0 }, 1);
