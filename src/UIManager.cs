@@ -381,12 +381,12 @@ public class UIManager : MonoBehaviour {
     {
         // Central bars show the cap and the others the current value. Car 2 speed cap 600 / 1000
         // fills 0.6.
-        proSpeedCentral.fillAmount = (float)Data.mSpeedListLimit[currentCar] / Data.mMaxValue[0];
-        proHandlingCentral.fillAmount = (float)Data.mHandlingListLimit[currentCar] / Data.mMaxValue[1];
-        proBrakingCentral.fillAmount = (float)Data.mBrakingListLimit[currentCar] / Data.mMaxValue[2];
-        proSpeed.fillAmount = (float)carInforArr[currentCar].getSpeed() / Data.mMaxValue[0];
-        proHandling.fillAmount = (float)carInforArr[currentCar].getHandling() / Data.mMaxValue[1];
-        proBraking.fillAmount = (float)carInforArr[currentCar].getBraking() / Data.mMaxValue[2];
+        proSpeedCentral.fillAmount = Data.mSpeedListLimit[currentCar] / Data.mMaxValue[0];
+        proHandlingCentral.fillAmount = Data.mHandlingListLimit[currentCar] / Data.mMaxValue[1];
+        proBrakingCentral.fillAmount = Data.mBrakingListLimit[currentCar] / Data.mMaxValue[2];
+        proSpeed.fillAmount = carInforArr[currentCar].getSpeed() / Data.mMaxValue[0];
+        proHandling.fillAmount = carInforArr[currentCar].getHandling() / Data.mMaxValue[1];
+        proBraking.fillAmount = carInforArr[currentCar].getBraking() / Data.mMaxValue[2];
         txtSpeed.text = carInforArr[currentCar].getSpeed().ToString();
         txtHandling.text = carInforArr[currentCar].getHandling().ToString();
         txtBraking.text = carInforArr[currentCar].getBraking().ToString();

@@ -22,7 +22,7 @@ public class cargoCollision : MonoBehaviour {
 		countLost = 0;
         countCollision = 0;
         isDroped = false;
-		mUIManager = (UIManager) GameObject.FindWithTag ("canvas").GetComponent<UIManager> ();
+		mUIManager = GameObject.FindWithTag ("canvas").GetComponent<UIManager> ();
 	}
 	
 	// Update is called once per frame

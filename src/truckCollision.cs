@@ -5,7 +5,7 @@ public class truckCollision : MonoBehaviour {
 	UIManager mUIManager;
 
 	void Awake(){
-		mUIManager = (UIManager) GameObject.FindWithTag ("canvas").GetComponent<UIManager> ();
+		mUIManager = GameObject.FindWithTag ("canvas").GetComponent<UIManager> ();
 		countCollision = 0;
 	}
 
