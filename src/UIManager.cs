@@ -421,13 +421,12 @@ public class UIManager : MonoBehaviour {
 
     public void btnPlusSpeed()
     {
-        float result = 0; 
         // Each upgrade costs 500 and adds a quarter of the gap. Car 0 handling goes 10, 15, 20,
         // 25, 30, then the cap check stops it. Starting from base, the last step lands exactly on
         // the cap.
         if (carInforArr[currentCar].getSpeed() < Data.mSpeedListLimit[currentCar] && PlayerPrefs.GetFloat(Data.tag_money) >= 500)
         {
-            result += carInforArr[currentCar].getSpeed() + (Data.mSpeedListLimit[currentCar] - Data.mSpeedList[currentCar]) * Data.plus;
+            float result = carInforArr[currentCar].getSpeed() + (Data.mSpeedListLimit[currentCar] - Data.mSpeedList[currentCar]) * Data.plus;
             carInforArr[currentCar].setSpeed(result);
             txtSpeed.text = result.ToString();
             proSpeed.fillAmount = result / Data.mMaxValue[0];
@@ -439,10 +438,9 @@ public class UIManager : MonoBehaviour {
     }
     public void btnPlusHandling()
     {
-        float result = 0;
         if (carInforArr[currentCar].getHandling() < Data.mHandlingListLimit[currentCar] && PlayerPrefs.GetFloat(Data.tag_money) >= 500)
         {
-            result += carInforArr[currentCar].getHandling() + (Data.mHandlingListLimit[currentCar] - Data.mHandlingList[currentCar]) * Data.plus;
+            float result = carInforArr[currentCar].getHandling() + (Data.mHandlingListLimit[currentCar] - Data.mHandlingList[currentCar]) * Data.plus;
             carInforArr[currentCar].setHandling(result);
             txtHandling.text = result.ToString();
             proHandling.fillAmount = result / Data.mMaxValue[1];
@@ -454,10 +452,9 @@ public class UIManager : MonoBehaviour {
     }
     public void btnPlusBraking()
     {
-        float result = 0;
         if (carInforArr[currentCar].getBraking() < Data.mBrakingListLimit[currentCar] && PlayerPrefs.GetFloat(Data.tag_money) >= 500)
         {
-            result += carInforArr[currentCar].getBraking() + (Data.mBrakingListLimit[currentCar] - Data.mBrakingList[currentCar]) * Data.plus;
+            float result = carInforArr[currentCar].getBraking() + (Data.mBrakingListLimit[currentCar] - Data.mBrakingList[currentCar]) * Data.plus;
             carInforArr[currentCar].setBraking(result);
             txtBraking.text = result.ToString();
             proBraking.fillAmount = result / Data.mMaxValue[2];
