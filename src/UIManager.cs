@@ -118,9 +118,9 @@ public class UIManager : MonoBehaviour {
         }
 	}
 
-    public void setMTimeCount(float mTime)
+    public void setMTimeCount(float timeLimit)
     {
-        M_TimeCount = mTime;
+        M_TimeCount = timeLimit;
     }
     // Update is called once per frame
     void Update () {
